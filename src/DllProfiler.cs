@@ -545,9 +545,9 @@ namespace DllProfilerApp
         //This is for sizing equally the grid cells when the grid size changes (haven't verified)
         private void dgDllProfiler_SizeChanged(object sender, System.EventArgs e)
         {
-            // TableStyles[0] exists only after BindData has run; with no style the indexer returns
-            // null, which SizeEqually ignores.
-            SizeEqually(dgDllProfiler.TableStyles[0]);
+            // TableStyles[0] exists only after BindData has run; the indexer throws on an empty
+            // collection, so with no style SizeEqually gets null, which it ignores.
+            SizeEqually(dgDllProfiler.TableStyles.Count > 0 ? dgDllProfiler.TableStyles[0] : null);
         }
 
         private void MainToolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
