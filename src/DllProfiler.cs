@@ -478,6 +478,8 @@ namespace DllProfilerApp
 
                 dgDllProfiler.TableStyles.Clear();
                 dgDllProfiler.TableStyles.Add(myTableStyle);
+                // New rows: the row last highlighted in the old data must not carry over.
+                bIsRow = false;
                 dgDllProfiler.DataSource = dtProcessesTable;
 
                 // X of the first cell is the width of the row header, which SizeEqually subtracts;
