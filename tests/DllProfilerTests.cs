@@ -13,8 +13,6 @@ using static Driver;
 // One test a job of the main window, each through the forms as the program joins them.
 public class DllProfilerTests : Driver
 {
-	static readonly string Own = Process.GetCurrentProcess().ProcessName;
-
 	[Fact]
 	public void StartFillsFilterAndGrid()
 	{

@@ -14,7 +14,10 @@ using DllProfilerApp;
 public class Driver : IDisposable
 {
 	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-	System.Windows.Forms.Timer answering;
+	public static readonly string Own = Process.GetCurrentProcess().ProcessName;
+	readonly System.Windows.Forms.Timer answering;
+	(string form, Action<Form> act)[] steps = { };
+	int next, idle;
 	public readonly List<string> Boxes = new List<string>();
 	readonly List<Process> started = new List<Process>();
 
@@ -87,9 +90,6 @@ public class Driver : IDisposable
 		string log = Path.Combine(Application.StartupPath, "ErrorLog.txt");
 		return File.Exists(log) ? File.ReadAllText(log) : string.Empty;
 	}
-
-	(string form, Action<Form> act)[] steps = { };
-	int next, idle;
 
 	// Every tick acts on the top form: a message box is closed and its text kept in Boxes; a
 	// dialog gets the next step given to Answer when that step names its type.

@@ -37,10 +37,9 @@ public class RuleTests : Driver
 	[Fact]
 	public void GetComboIndexIgnoresCaseAndFallsBackToAll()
 	{
-		string own = Process.GetCurrentProcess().ProcessName;
 		using (DllProfiler form = Start())
 		{
-			Assert.Equal(Array.IndexOf(Names(Filter(form)), own), Call(form, "GetComboIndex", own.ToUpper()));
+			Assert.Equal(Array.IndexOf(Names(Filter(form)), Own), Call(form, "GetComboIndex", Own.ToUpper()));
 			Assert.Equal(0, Call(form, "GetComboIndex", "no-such-program"));
 			Assert.Equal(0, Call(form, "GetComboIndex", ""));
 		}
