@@ -338,24 +338,30 @@ namespace DllProfilerApp
                 string strProcessName = string.Empty;
                 for (int nProcessNo = 0; nProcessNo < arrProcesses.Length; nProcessNo++)
                 {
-                    strProcessName = arrProcesses[nProcessNo].ProcessName;
-                    // This comparison is case sensitive and does not skip "System", unlike the
-                    // combo list, so the "System" process is still queried here.
-                    if (strProcessName.Equals("Idle") || strProcessName.Equals("DLLHOST"))//We rarely get access to 'Idle' process
-                        continue;//Reject this process & continue to the next
-                    else
+                    try
                     {
-                        // Only the first process with a given name is read, and a name shared by
-                        // several processes is read once per process, so its modules appear that
-                        // many times.
-                        arrProcessInstances = Process.GetProcessesByName(strProcessName);
-                        // Reading Modules can throw for a process that has exited or is not
-                        // accessible; the catch below then stops the whole loop and no table is
-                        // bound.
-                        arrProcessModuleCollection = arrProcessInstances[0].Modules;
-                        foreach (ProcessModule tempModule in arrProcessModuleCollection)
-                            if(null != (workRow = GetRow(tempModule,dtProcesses)))
-                                dtProcesses.Rows.Add(workRow);
+                        strProcessName = arrProcesses[nProcessNo].ProcessName;
+                        // This comparison is case sensitive and does not skip "System", unlike the
+                        // combo list, so the "System" process is still queried here.
+                        if (strProcessName.Equals("Idle") || strProcessName.Equals("DLLHOST"))//We rarely get access to 'Idle' process
+                            continue;//Reject this process & continue to the next
+                        else
+                        {
+                            // Only the first process with a given name is read, and a name shared by
+                            // several processes is read once per process, so its modules appear that
+                            // many times.
+                            arrProcessInstances = Process.GetProcessesByName(strProcessName);
+                            // Reading the name or Modules can throw for a process that has exited or
+                            // is not accessible; the catch below then passes over just that process.
+                            arrProcessModuleCollection = arrProcessInstances[0].Modules;
+                            foreach (ProcessModule tempModule in arrProcessModuleCollection)
+                                if(null != (workRow = GetRow(tempModule,dtProcesses)))
+                                    dtProcesses.Rows.Add(workRow);
+                        }
+                    }
+                    catch(Exception ex)
+                    {
+                        Logger.ErrorLog.ErrorRoutine(false,ex);
                     }
                 }
                 BindData(dtProcesses);

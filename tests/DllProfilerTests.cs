@@ -38,6 +38,8 @@ public class DllProfilerTests : Driver
 			string[] own = Paths(form);
 			Assert.Contains("[In Memory] DllProfiler", own);
 			Assert.All(Table(form).Rows.Cast<DataRow>(), row => Assert.Equal("Wrong Path", row[1]));
+			// A program that ends while All is being read is passed over, not the end of the list.
+			Sleeper("dllinsp-brief", "0.3");
 			Filter(form).SelectedIndex = 0;
 			Assert.True(Paths(form).Length > own.Length);
 		}

@@ -125,12 +125,12 @@ public class Driver : IDisposable
 		this.steps = steps;
 	}
 
-	// A copy of /bin/sleep under the given name, running for five minutes.
-	public Process Sleeper(string name)
+	// A copy of /bin/sleep under the given name, running for five minutes unless told otherwise.
+	public Process Sleeper(string name, string seconds = "300")
 	{
 		string path = Path.Combine(Path.GetTempPath(), name);
 		File.Copy("/bin/sleep", path, true);
-		return Track(Process.Start(path, "300"));
+		return Track(Process.Start(path, seconds));
 	}
 
 	// A process that Mono lists as name with the one module name.exe: an exited child that its
