@@ -341,9 +341,9 @@ namespace DllProfilerApp
                     try
                     {
                         strProcessName = arrProcesses[nProcessNo].ProcessName;
-                        // This comparison is case sensitive and does not skip "System", unlike the
-                        // combo list, so the "System" process is still queried here.
-                        if (strProcessName.Equals("Idle") || strProcessName.Equals("DLLHOST"))//We rarely get access to 'Idle' process
+                        // "DLLHOST" is skipped in any case, as in the combo list, but "System" is not,
+                        // so the "System" process is still queried here.
+                        if (strProcessName.Equals("Idle") || strProcessName.ToUpper().Equals("DLLHOST"))//We rarely get access to 'Idle' process
                             continue;//Reject this process & continue to the next
                         else
                         {

@@ -133,8 +133,8 @@ namespace DllProfilerApp
 		#endregion
 
 		/// <summary>
-		/// The list uses the same filter as the main grid, case sensitive, so "System" is offered
-		/// here too.
+		/// The list uses the same filter as the main grid: "DLLHOST" is left out in any case, and
+		/// "System" is offered here too.
 		/// </summary>
 		private void Stop_Load(object sender, System.EventArgs e)
 		{
@@ -146,7 +146,7 @@ namespace DllProfilerApp
                 for (int nProcessNo1 = 0; nProcessNo1 < arrProcesses1.Length; nProcessNo1++)
                 {
                     String strProcessName = arrProcesses1[nProcessNo1].ProcessName;
-                    if (strProcessName.Equals("Idle") || strProcessName.Equals("DLLHOST"))
+                    if (strProcessName.Equals("Idle") || strProcessName.ToUpper().Equals("DLLHOST"))
                     {
                         continue;//Reject this process & continue
                     }

@@ -46,7 +46,7 @@ public class RuleTests : Driver
 	}
 
 	[Fact]
-	public void FilterDropsSystemNamesInAnyCaseStopOnlyExactOnes()
+	public void FilterAndStopDropHostInAnyCaseOnlyFilterDropsSystem()
 	{
 		Sleeper("System");
 		Sleeper("dllhost");
@@ -59,8 +59,7 @@ public class RuleTests : Driver
 			stop.Show();
 			string[] offered = Names(Get<ComboBox>(stop, "CbSelectAppln"));
 			Assert.Contains("System", offered);
-			Assert.Contains("dllhost", offered);
-			Assert.DoesNotContain("DLLHOST", offered);
+			Assert.Empty(offered.Intersect(new[] { "dllhost", "DLLHOST" }));
 		}
 	}
 
