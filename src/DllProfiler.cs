@@ -42,6 +42,7 @@ namespace DllProfilerApp
 				// order; a row stays highlighted only while it is the row last seen with an ".EXE"
 				// value.
 				string cellValue;
+				System.Drawing.Brush highlightBrush = null;
 				try
 				{
 					object ColVal = GetColumnValueAtRow(source, rowNum);
@@ -63,10 +64,10 @@ namespace DllProfilerApp
 							// the row that held the ".EXE" cell gets the gradient.
 							if(g_RowCount == rowNum)
 							{
-								// A new brush is created for every highlighted cell and handed to
-								// the base class.
-								backBrush = new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.FromArgb(255, 200, 200), Color.FromArgb(128, 20, 20), System.Drawing.Drawing2D.LinearGradientMode.BackwardDiagonal);
-								foreBrush = new SolidBrush(Color.White);
+								// A new brush is created for every highlighted cell, handed to the
+								// base class and disposed once the cell is drawn.
+								backBrush = highlightBrush = new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.FromArgb(255, 200, 200), Color.FromArgb(128, 20, 20), System.Drawing.Drawing2D.LinearGradientMode.BackwardDiagonal);
+								foreBrush = Brushes.White;
 							}
 							else
 								bIsRow = false;
@@ -82,6 +83,8 @@ namespace DllProfilerApp
 					// Runs in finally so the cell is still drawn with the default brushes when the
 					// value is not a string or the cast throws.
 					base.Paint(g, bounds, source, rowNum, backBrush,foreBrush, alignToRight);
+					if(highlightBrush != null)
+						highlightBrush.Dispose();
 				}
 			}
 		}
