@@ -388,23 +388,21 @@ namespace DllProfilerApp
 
             try
             {
-                // Every field goes through GetValidString, so an empty value shows as "---"; a
-                // null property throws on ToString and the row is skipped by returning null.
+                // Every field goes through GetValidString, so an empty or missing value, as in a
+                // file with no version resource, shows as "---".
                 strModulePath = GetValidString(objModule.FileName.ToString());
 
             
                 if (File.Exists(objModule.FileName.ToString()))
                 {
                     //fill out the row now
-                    strFileVersion = GetValidString(objModule.FileVersionInfo.FileVersion.ToString());
-                    // This is the module's size in memory, not the file size on disk, even though
-                    // the column is headed File Size.
-                    strFileSize = GetValidString(objModule.ModuleMemorySize.ToString());
+                    strFileVersion = GetValidString(objModule.FileVersionInfo.FileVersion);
                     FileInfo fInfo = new FileInfo(objModule.FileName.ToString());
+                    strFileSize = GetValidString(fInfo.Length.ToString());
                     strModificationDate = GetValidString(fInfo.LastWriteTime.ToShortDateString());
-                    strFileDescription = GetValidString(objModule.FileVersionInfo.FileDescription.ToString());
-                    strFileProductName = GetValidString(objModule.FileVersionInfo.ProductName.ToString());
-                    strFileProductVersion = GetValidString(objModule.FileVersionInfo.ProductVersion.ToString());
+                    strFileDescription = GetValidString(objModule.FileVersionInfo.FileDescription);
+                    strFileProductName = GetValidString(objModule.FileVersionInfo.ProductName);
+                    strFileProductVersion = GetValidString(objModule.FileVersionInfo.ProductVersion);
 
                 }
                 else
@@ -503,10 +501,10 @@ namespace DllProfilerApp
             }
         }
 
-        //GetValidString : Returns string if it is not empty else returns string -> ("---")
+        //GetValidString : Returns string if it is not null or empty else returns string -> ("---")
         private string GetValidString(string strInput)
         {
-            return (strInput.Trim().Equals(string.Empty)) ? "---" : strInput;
+            return (strInput == null || strInput.Trim().Equals(string.Empty)) ? "---" : strInput;
         }
 
         //SizeEqually : Positions each cell exactly in its right place

@@ -37,7 +37,6 @@ public class DllProfilerTests : Driver
 			Filter(form).SelectedItem = Own;
 			string[] own = Paths(form);
 			Assert.Contains("[In Memory] DllProfiler", own);
-			Assert.All(Table(form).Rows.Cast<DataRow>(), row => Assert.Equal("Wrong Path", row[1]));
 			// A program that ends while All is being read is passed over, not the end of the list.
 			Sleeper("dllinsp-brief", "0.3");
 			Filter(form).SelectedIndex = 0;
@@ -141,11 +140,12 @@ public class DllProfilerTests : Driver
 	[Fact]
 	public void ErrorIsLoggedAndShown()
 	{
-		Sleeper("dllinsp-elf");
+		Zombie("dllinsp-few");
 		using (DllProfiler form = Start())
 		{
+			// Mono's grid misses the rows of a first pick that has only a few, so binding fails.
 			int logged = ErrorLog().Length;
-			Filter(form).SelectedItem = "dllinsp-elf";
+			Filter(form).SelectedItem = "dllinsp-few";
 			Assert.StartsWith("Error in table style", Assert.Single(Boxes));
 			Assert.Contains("Index was outside the bounds of the array.", ErrorLog().Substring(logged));
 		}

@@ -12,7 +12,7 @@ using static Driver;
 public class RuleTests : Driver
 {
 	[Fact]
-	public void GetRowMarksMissingFileAndSkipsFileWithoutVersion()
+	public void GetRowMarksMissingFileAndFileWithoutVersion()
 	{
 		using (DllProfiler form = Start())
 		{
@@ -20,7 +20,10 @@ public class RuleTests : Driver
 			ProcessModule inMemory = modules.First(m => m.FileName.StartsWith("[In Memory]"));
 			DataRow row = (DataRow)Call(form, "GetRow", inMemory, Table(form));
 			Assert.Equal(new object[] { inMemory.FileName, "Wrong Path", "---", "---", "---", "---", "---" }, row.ItemArray);
-			Assert.Null(Call(form, "GetRow", modules.First(m => File.Exists(m.FileName)), Table(form)));
+			ProcessModule onDisk = modules.First(m => File.Exists(m.FileName));
+			FileInfo file = new FileInfo(onDisk.FileName);
+			row = (DataRow)Call(form, "GetRow", onDisk, Table(form));
+			Assert.Equal(new object[] { onDisk.FileName, "---", file.Length.ToString(), file.LastWriteTime.ToShortDateString(), "---", "---", "---" }, row.ItemArray);
 		}
 	}
 
