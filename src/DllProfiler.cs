@@ -291,20 +291,20 @@ namespace DllProfilerApp
 		//and puts it on 0 index which means All processes
         private void FillProcessesInCombo()
         {
-            Process[] arrProcesses1 = Process.GetProcesses();
+            Process[] arrProcesses = Process.GetProcesses();
 
             cbShowProcesses.Items.Clear();
             cbShowProcesses.Items.Add("All");
-            for (int nProcessNo1 = 0; nProcessNo1 < arrProcesses1.Length; nProcessNo1++)
+            for (int nProcessNo = 0; nProcessNo < arrProcesses.Length; nProcessNo++)
             {
                 // Names are compared upper-cased, so "idle", "system" and "dllhost" in any case
                 // are left out of the filter list.
-                if (arrProcesses1[nProcessNo1].ProcessName.ToString().ToUpper().Equals("Idle".ToUpper()) || arrProcesses1[nProcessNo1].ProcessName.ToString().ToUpper().Equals("System".ToUpper()) || arrProcesses1[nProcessNo1].ProcessName.ToString().ToUpper().Equals("DLLHOST".ToUpper()))
+                if (arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("Idle".ToUpper()) || arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("System".ToUpper()) || arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("DLLHOST".ToUpper()))
                 {
                     //do nothing here
                 }
                 else
-                    cbShowProcesses.Items.Add(arrProcesses1[nProcessNo1].ProcessName.ToString());
+                    cbShowProcesses.Items.Add(arrProcesses[nProcessNo].ProcessName.ToString());
             }
             // Setting the index raises SelectedIndexChanged, which rebuilds the grid with all
             // processes; every caller of this method relies on that to refresh the view.

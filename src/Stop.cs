@@ -140,12 +140,12 @@ namespace DllProfilerApp
 		{
             try
             {
-                Process[] arrProcesses1 = Process.GetProcesses();
+                Process[] arrProcesses = Process.GetProcesses();
                 ArrayList al = new ArrayList();
 
-                for (int nProcessNo1 = 0; nProcessNo1 < arrProcesses1.Length; nProcessNo1++)
+                for (int nProcessNo = 0; nProcessNo < arrProcesses.Length; nProcessNo++)
                 {
-                    String strProcessName = arrProcesses1[nProcessNo1].ProcessName;
+                    String strProcessName = arrProcesses[nProcessNo].ProcessName;
                     if (strProcessName.Equals("Idle") || strProcessName.ToUpper().Equals("DLLHOST"))
                     {
                         continue;//Reject this process & continue
