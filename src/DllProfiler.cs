@@ -299,12 +299,12 @@ namespace DllProfilerApp
             {
                 // Names are compared upper-cased, so "idle", "system" and "dllhost" in any case
                 // are left out of the filter list.
-                if (arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("Idle".ToUpper()) || arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("System".ToUpper()) || arrProcesses[nProcessNo].ProcessName.ToString().ToUpper().Equals("DLLHOST".ToUpper()))
+                if (arrProcesses[nProcessNo].ProcessName.ToUpper().Equals("IDLE") || arrProcesses[nProcessNo].ProcessName.ToUpper().Equals("SYSTEM") || arrProcesses[nProcessNo].ProcessName.ToUpper().Equals("DLLHOST"))
                 {
                     //do nothing here
                 }
                 else
-                    cbShowProcesses.Items.Add(arrProcesses[nProcessNo].ProcessName.ToString());
+                    cbShowProcesses.Items.Add(arrProcesses[nProcessNo].ProcessName);
             }
             // Setting the index raises SelectedIndexChanged, which rebuilds the grid with all
             // processes; every caller of this method relies on that to refresh the view.
@@ -322,7 +322,6 @@ namespace DllProfilerApp
             // A new table is made on every call, and dtProcesses is replaced; the toolbar handlers
             // and GetAndShowProcesses later clear and reuse whichever table was made last.
             dtProcesses = new DataTable();
-            dtProcesses.Clear();
             // The non-breaking spaces keep each header on one line; BindData uses the same names
             // as mapping names, so they must match exactly.
             dtProcesses.Columns.Add("Module\u00A0Path");

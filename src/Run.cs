@@ -174,7 +174,7 @@ namespace DllProfilerApp
 				return;
 			// The chosen path is only copied into the text box; OK reads the box, so a user may
 			// edit it after browsing.
-			strSelectedFileName = ObjFileDialog.FileName.ToString();
+			strSelectedFileName = ObjFileDialog.FileName;
 			TxtRun.Text = strSelectedFileName;
 		}
 
@@ -185,7 +185,7 @@ namespace DllProfilerApp
 				// An empty box does nothing: the dialog stays open and no process is started.
 				if(!TxtRun.Text.Equals(string.Empty))
 				{
-					ObjRunProcess = Process.Start(TxtRun.Text.ToString());
+					ObjRunProcess = Process.Start(TxtRun.Text);
 					// These are set only after Process.Start returns without throwing, so m_bOK
 					// stays false on any failure.
 					m_bOK = true;
