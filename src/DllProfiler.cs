@@ -25,7 +25,7 @@ namespace DllProfilerApp
 		private int nCols = 7;
 		private System.Data.DataTable dtProcesses = null;
 		private System.Data.DataRow workRow = null; 
-		private static int g_RowCount;
+		private static int g_HighlightedRow;
 
 		/// <summary>
 		/// Column style that paints all cells in a selected
@@ -37,10 +37,10 @@ namespace DllProfilerApp
 			protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, 
 				System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
 			{
-				// The two statics bIsRow and g_RowCount carry state across Paint calls for every
-				// column and row, so the highlight depends on the grid painting cells in row
-				// order; a row stays highlighted only while it is the row last seen with an ".EXE"
-				// value.
+				// The two statics bIsHighlightedRow and g_HighlightedRow carry state across Paint
+				// calls for every column and row, so the highlight depends on the grid painting
+				// cells in row order; a row stays highlighted only while it is the row last seen
+				// with an ".EXE" value.
 				string cellValue;
 				System.Drawing.Brush highlightBrush = null;
 				try
@@ -55,14 +55,14 @@ namespace DllProfilerApp
 						// is.
 						if(cellValue.ToUpper().EndsWith(".EXE"))
 						{
-							bIsRow = true;
-							g_RowCount = rowNum;
+							bIsHighlightedRow = true;
+							g_HighlightedRow = rowNum;
 						}
-						if(bIsRow)  
+						if(bIsHighlightedRow)  
 						{
 							// Once painting moves to a different row, the flag is cleared, so only
 							// the row that held the ".EXE" cell gets the gradient.
-							if(g_RowCount == rowNum)
+							if(g_HighlightedRow == rowNum)
 							{
 								// A new brush is created for every highlighted cell, handed to the
 								// base class and disposed once the cell is drawn.
@@ -70,7 +70,7 @@ namespace DllProfilerApp
 								foreBrush = Brushes.White;
 							}
 							else
-								bIsRow = false;
+								bIsHighlightedRow = false;
 						}
 					}
 				}
@@ -89,7 +89,7 @@ namespace DllProfilerApp
 			}
 		}
 		
-		private static bool bIsRow = false;
+		private static bool bIsHighlightedRow = false;
 
         private System.Windows.Forms.ToolBar MainToolBar;
         private System.Windows.Forms.ToolBarButton Exit;
@@ -473,19 +473,19 @@ namespace DllProfilerApp
             {
                 DataGridTableStyle myTableStyle = new DataGridTableStyle();
                 int nColCount = dtProcessesTable.Columns.Count;
-                for(int nTableNumber = 0; nTableNumber < nColCount; nTableNumber++)
+                for(int nColNumber = 0; nColNumber < nColCount; nColNumber++)
                 {
                     DllProfiler.DataGridColoredTextBoxColumn myTbCol = new 
                         DllProfiler.DataGridColoredTextBoxColumn();
-                    myTbCol.HeaderText = dtProcessesTable.Columns[nTableNumber].ColumnName;
-                    myTbCol.MappingName = dtProcessesTable.Columns[nTableNumber].ColumnName;
+                    myTbCol.HeaderText = dtProcessesTable.Columns[nColNumber].ColumnName;
+                    myTbCol.MappingName = dtProcessesTable.Columns[nColNumber].ColumnName;
                     myTableStyle.GridColumnStyles.Add(myTbCol);
                 }
 
                 dgDllProfiler.TableStyles.Clear();
                 dgDllProfiler.TableStyles.Add(myTableStyle);
                 // New rows: the row last highlighted in the old data must not carry over.
-                bIsRow = false;
+                bIsHighlightedRow = false;
                 dgDllProfiler.DataSource = dtProcessesTable;
 
                 // X of the first cell is the width of the row header, which SizeEqually subtracts;
@@ -565,8 +565,8 @@ namespace DllProfilerApp
             if(e.Button.Tag == null)
                 return;
 
-            String strProcessName = e.Button.Tag.ToString();
-            switch(strProcessName)
+            String strButtonTag = e.Button.Tag.ToString();
+            switch(strButtonTag)
             {
                 //Run Application is pressed => took care of the combobox text report      
                 case "RunExe":

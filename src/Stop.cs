@@ -141,7 +141,7 @@ namespace DllProfilerApp
             try
             {
                 Process[] arrProcesses = Process.GetProcesses();
-                ArrayList al = new ArrayList();
+                ArrayList alProcessNames = new ArrayList();
 
                 for (int nProcessNo = 0; nProcessNo < arrProcesses.Length; nProcessNo++)
                 {
@@ -151,9 +151,9 @@ namespace DllProfilerApp
                         continue;//Reject this process & continue
                     }
                     else
-                        al.Add(strProcessName);
+                        alProcessNames.Add(strProcessName);
                 }
-                CbSelectAppln.DataSource = al;
+                CbSelectAppln.DataSource = alProcessNames;
             }
             catch (Exception exp)
             {
@@ -165,14 +165,14 @@ namespace DllProfilerApp
 		{
 			try
 			{
-				String sp = String.Empty;
+				String strSelectedName = String.Empty;
 				if(CbSelectAppln.SelectedIndex > -1)
 				{
-					sp = CbSelectAppln.SelectedValue.ToString();
+					strSelectedName = CbSelectAppln.SelectedValue.ToString();
 					// Every process with the chosen name is asked to close, not just one;
 					// CloseMainWindow only sends a close request, and a process without a main
 					// window keeps running.
-					Process[] instances	= Process.GetProcessesByName(sp);
+					Process[] instances	= Process.GetProcessesByName(strSelectedName);
 					foreach(Process process in instances)
 						process.CloseMainWindow();
 
