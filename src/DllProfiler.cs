@@ -20,9 +20,8 @@ namespace DllProfilerApp
 		private System.Windows.Forms.ToolBarButton RunExe;
         private System.Windows.Forms.ToolBarButton RefreshDllProfiler;
 		
-		//Added for Row changes
-		private int headerWidth = 0;   // nCols = number of columns
-		private int nCols = 7;
+		private int headerWidth = 0;
+		private int nCols = 7;   // nCols = number of columns
 		private System.Data.DataTable dtProcesses = null;
 		private System.Data.DataRow workRow = null; 
 		private static int g_HighlightedRow;
@@ -33,7 +32,7 @@ namespace DllProfilerApp
 		/// </summary>
 		public class DataGridColoredTextBoxColumn : DataGridTextBoxColumn 
 		{
-			//This httentially Updates the row on the grid
+			//This essentially updates the row on the grid
 			protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Windows.Forms.CurrencyManager source, int rowNum, 
 				System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
 			{
@@ -281,7 +280,7 @@ namespace DllProfilerApp
 		//Function called on Load : Filling the running processes in combo which can be shown 
 		//at once
 		//All processes are shown in the datagrid and a new option
-        //is given in combo to select a part icular process 
+        //is given in combo to select a particular process 
         private void DllProfiler_Load(object sender, System.EventArgs e)
         {
             FillProcessesInCombo();
@@ -439,7 +438,7 @@ namespace DllProfilerApp
 
         }
 
-        //GetAndShowProcesses : Shows the loaded moduels only which are running from this process
+        //GetAndShowProcesses : Shows the loaded modules only which are running from this process
         private void GetAndShowProcesses(string strProcessName)
         {
             try
@@ -601,7 +600,7 @@ namespace DllProfilerApp
                         // Waits a second so closed programs have time to exit before the list is
                         // read again.
                         System.Threading.Thread.Sleep(1000);
-                        FillProcessesInCombo();//Called to refresh the list cursed with the exits programs !
+                        FillProcessesInCombo();//Called to refresh the list without the exited programs
                     }
                     break;
                 }
